@@ -437,7 +437,7 @@ namespace Mirebex.RMCaption {
 
 			// 画面に画像を出力
 			if ( _reader != null && !Generating ) {
-				if ( _screen == null ) {
+				if ( _screen == null || _screen.Size != _avi_size ) {
 					_screen = new Bitmap( _avi_size.Width, _avi_size.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb );
 				}
 				_reader.ExportEx( _screen, trackBar1.Value );
