@@ -110,6 +110,31 @@ public abstract class Driver : IDisposable {
 		_form.Refresh();
 	}
 
+	/// <summary>
+	/// Adds a mask and lays it over the light block
+	/// </summary>
+	protected CRectangle AddMaskOverBlock() {
+		Click( "menuAddMask" );
+		CRectangle mask = Regions[0][0];
+		mask.Location = new Point( 24, 34 );
+		mask.Width = 16;
+		mask.Height = 16;
+		return mask;
+	}
+
+	/// <summary>
+	/// Writes the output AVI with ファイル > AVI 出力, waits for it and opens it
+	/// </summary>
+	protected Mirebex.Lib.Avi.AviReader Generate() {
+		string output = Path.Combine( DIR, "out.avi" );
+		Answer( FileName( output ) );
+		Click( "menuGenerate" );
+		Pump( () => !Get<System.ComponentModel.BackgroundWorker>( "bgWork" ).IsBusy );
+		Mirebex.Lib.Avi.AviReader reader = new Mirebex.Lib.Avi.AviReader();
+		reader.Open( output );
+		return reader;
+	}
+
 	protected void Answer( params Action<Form>[] answers ) {
 		foreach ( Action<Form> a in answers ) {
 			_answers.Enqueue( a );

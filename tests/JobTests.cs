@@ -172,11 +172,7 @@ public class JobTests : Driver {
 	[Fact]
 	public void J8_EditedMaskShapeIsKeptAfterOkAndUsedForTheOutput() {
 		Open();
-		Click( "menuAddMask" );
-		CRectangle mask = Regions[0][0];
-		mask.Location = new Point( 24, 34 );
-		mask.Width = 16;
-		mask.Height = 16;
+		CRectangle mask = AddMaskOverBlock();
 		Answer( Ok, f => Paint( f, MouseButtons.Left, 0, 0, true ) );
 		Click( "menuEditMask" );
 		Assert.Equal( 1, mask.Mask[0, 0] );
@@ -190,12 +186,7 @@ public class JobTests : Driver {
 		Assert.Equal( new Rectangle( 24, 34, 16, 16 ), mask.Rectangle );
 
 		// the edited shape marks the block's edges only: its middle stays
-		string output = Path.Combine( DIR, "out.avi" );
-		Answer( FileName( output ) );
-		Click( "menuGenerate" );
-		Pump( () => !Get<System.ComponentModel.BackgroundWorker>( "bgWork" ).IsBusy );
-		AviReader reader = new AviReader();
-		reader.Open( output );
+		AviReader reader = Generate();
 		using ( Bitmap frame = reader.Export( 0 ) ) {
 			Assert.Equal( 230, frame.GetPixel( 31, 41 ).R );
 		}
@@ -221,22 +212,12 @@ public class JobTests : Driver {
 	[Fact]
 	public void J9_OutputAviHasEveryFrameWithTheMaskedBlockFilled() {
 		Open();
-		Click( "menuAddMask" );
-		Regions[0][0].Location = new Point( 24, 34 );
-		Regions[0][0].Width = 16;
-		Regions[0][0].Height = 16;
-		string output = Path.Combine( DIR, "out.avi" );
+		AddMaskOverBlock();
 		string title = null;
-		System.ComponentModel.BackgroundWorker work = Get<System.ComponentModel.BackgroundWorker>( "bgWork" );
-		work.ProgressChanged += ( s, e ) => title = title ?? _form.Text;
-		Answer( FileName( output ) );
-		Click( "menuGenerate" );
-		Pump( () => !work.IsBusy );
+		Get<System.ComponentModel.BackgroundWorker>( "bgWork" ).ProgressChanged += ( s, e ) => title = title ?? _form.Text;
+		AviReader reader = Generate();
 		Assert.Contains( "進捗", title );
 		Assert.Equal( "RMCaption", _form.Text );
-
-		AviReader reader = new AviReader();
-		reader.Open( output );
 		Assert.Equal( 20, reader.CountFrames );
 		for ( int i = 0; i < reader.CountFrames; i++ ) {
 			using ( Bitmap frame = reader.Export( i ) ) {
@@ -256,14 +237,8 @@ public class JobTests : Driver {
 	public void J9_OutputStoppedMidwayIsAShorterAvi() {
 		WriteAvi( _avi, 78, 60, 200 );
 		Open();
-		string output = Path.Combine( DIR, "out.avi" );
-		System.ComponentModel.BackgroundWorker work = Get<System.ComponentModel.BackgroundWorker>( "bgWork" );
-		work.ProgressChanged += ( s, e ) => Click( "menuStop" );
-		Answer( FileName( output ) );
-		Click( "menuGenerate" );
-		Pump( () => !work.IsBusy );
-		AviReader reader = new AviReader();
-		reader.Open( output );
+		Get<System.ComponentModel.BackgroundWorker>( "bgWork" ).ProgressChanged += ( s, e ) => Click( "menuStop" );
+		AviReader reader = Generate();
 		Assert.InRange( reader.CountFrames, 1, 199 );
 		reader.Close();
 	}
