@@ -46,6 +46,7 @@ namespace Mirebex.RMCaption {
 					btnBack.Enabled = false;
 					btnNext.Enabled = false;
 					menuOpenAvi.Enabled = false;
+					menuOpen.Enabled = false;
 					menuGenerate.Enabled = false;
 				} else {
 					btnPlayPause.Enabled = true;
@@ -53,6 +54,7 @@ namespace Mirebex.RMCaption {
 					btnBack.Enabled = true;
 					btnNext.Enabled = true;
 					menuOpenAvi.Enabled = true;
+					menuOpen.Enabled = true;
 					menuGenerate.Enabled = true;
 				}
 			}
@@ -173,9 +175,10 @@ namespace Mirebex.RMCaption {
 			}
 
 			// かすれないように…。
+			byte[,] core = (byte[,])mask.Clone();
 			for ( int i = 1; i < width - 1; i++ ) {
 				for ( int j = 1; j < height - 1; j++ ) {
-					if ( mask[i, j] == 1 ) {
+					if ( core[i, j] == 1 ) {
 						// mask == 1 のセルの周囲8セルを 1 とします
 						if ( i >= 2 ) {
 							mask[i - 1, j] = 1;
@@ -400,6 +403,8 @@ namespace Mirebex.RMCaption {
 				}
 				if ( dlg.ShowDialog() == DialogResult.OK ) {
 					_avi_name = dlg.FileName;
+				} else {
+					return;
 				}
 				if ( !File.Exists( _avi_name ) ) {
 					return;
@@ -492,6 +497,8 @@ namespace Mirebex.RMCaption {
 					}
 				}
 			}
+			brush1.Dispose();
+			brush2.Dispose();
 		}
 
 		private static Rectangle GetResizeHandle( Point p ) {
@@ -641,7 +648,9 @@ namespace Mirebex.RMCaption {
 						brush = new SolidBrush( Color.FromArgb( 240, 240, 240 ) );
 					}
 					e.Graphics.FillRectangle( brush, new Rectangle( left, 21, right - left, 20 ) );
-					e.Graphics.DrawRectangle( new Pen( Brushes.DarkBlue, 2 / 1 ), new Rectangle( left, 20, right - left, 18 ) );
+					using ( Pen pen = new Pen( Brushes.DarkBlue, 2 / 1 ) ) {
+						e.Graphics.DrawRectangle( pen, new Rectangle( left, 20, right - left, 18 ) );
+					}
 					brush.Dispose();
 				}
 			}
@@ -651,7 +660,9 @@ namespace Mirebex.RMCaption {
 				if ( this_x >= panel1.Width ) {
 					break;
 				}
-				e.Graphics.DrawLine( new Pen( Color.FromArgb( 128, Color.Black ) ), new Point( this_x, 0 ), new Point( this_x, panel1.Height ) );
+				using ( Pen pen = new Pen( Color.FromArgb( 128, Color.Black ) ) ) {
+					e.Graphics.DrawLine( pen, new Point( this_x, 0 ), new Point( this_x, panel1.Height ) );
+				}
 				iSec++;
 			}
 
@@ -661,7 +672,9 @@ namespace Mirebex.RMCaption {
 				if ( this_x >= panel1.Width ) {
 					break;
 				}
-				e.Graphics.DrawString( iSec + "s", new Font( "MS UI Gothic", 10 ), Brushes.Black, new Point( this_x, 0 ) );
+				using ( Font font = new Font( "MS UI Gothic", 10 ) ) {
+					e.Graphics.DrawString( iSec + "s", font, Brushes.Black, new Point( this_x, 0 ) );
+				}
 				iSec++;
 			}
 			e.Graphics.DrawLine( Pens.Black, new Point( panel1.Width / 2, 0 ), new Point( panel1.Width / 2, panel1.Height ) );
@@ -947,7 +960,8 @@ namespace Mirebex.RMCaption {
 						y_min = Math.Min( y_min, _regions[working_index][j].Top );
 						y_max = Math.Max( y_max, _regions[working_index][j].Top + _regions[working_index][j].Height );
 					}
-					filter_area = new Rectangle( x_min, y_min, x_max - x_min, y_max - y_min );
+					// 周りの画素から埋められるよう 1 画素広げ、画面の内側に収めます
+					filter_area = Rectangle.Intersect( Rectangle.Inflate( new Rectangle( x_min, y_min, x_max - x_min, y_max - y_min ), 1, 1 ), new Rectangle( new Point( 0, 0 ), _avi_size ) );
 					mask_sum = new byte[filter_area.Width, filter_area.Height];
 					for ( int j = 0; j < _regions[working_index].Count; j++ ) {
 						Rectangle rect = _regions[working_index][j].Rectangle;
@@ -984,7 +998,7 @@ namespace Mirebex.RMCaption {
 						int dy = filter_area.Y - rect.Y;
 						for ( int k = 0; k < rect.Width; k++ ) {
 							for ( int l = 0; l < rect.Height; l++ ) {
-								if ( this_mask[k, l] == 1 ) {
+								if ( this_mask[k, l] == 1 && Rectangle.Inflate( filter_area, -1, -1 ).Contains( rect.X + k, rect.Y + l ) ) {
 									mask_sum[k - d, l - dy] = 1;
 								}
 							}
@@ -1017,6 +1031,9 @@ namespace Mirebex.RMCaption {
 		private void bgWork_RunWorkerCompleted( object sender, RunWorkerCompletedEventArgs e ) {
 			Generating = false;
 			UpdateWindowTitle();
+			if ( e.Error != null ) {
+				MessageBox.Show( "ファイル \"" + _avi_file + "\" の出力に失敗しました" + Environment.NewLine + e.Error.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+			}
 		}
 
 		private void menuOpen_Click( object sender, EventArgs e ) {
@@ -1026,6 +1043,7 @@ namespace Mirebex.RMCaption {
 					_file_path = dlg.FileName;
 					SaveContaints tmp = new SaveContaints();
 					BinaryFormatter serializer = new BinaryFormatter();
+					serializer.Binder = new SaveContaintsBinder();
 					using ( FileStream fs = new FileStream( _file_path, FileMode.Open ) ) {
 						tmp = (SaveContaints)serializer.Deserialize( fs );
 					}
@@ -1041,7 +1059,13 @@ namespace Mirebex.RMCaption {
 							_reader.Close();
 						}
 						_reader = new AviReader();
-						_reader.Open( _avi_name );
+						try {
+							_reader.Open( _avi_name );
+						} catch {
+							_reader = null;
+							MessageBox.Show( "ファイル \"" + _avi_name + "\" は有効なaviファイルではありません", "Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+							return;
+						}
 						_avi_rate = _reader.dwRate;
 						_avi_scale = _reader.dwScale;
 						_avi_size = _reader.BitmapSize;

@@ -46,6 +46,12 @@ public class JobTests : Driver {
 		Click( "menuOpenAvi" );
 		Assert.Equal( Color.Red.ToArgb(), Pixel( 5, 7 ).ToArgb() );
 		Assert.Equal( new Size( 41, 30 ), Get<PictureBox>( "pictureBox1" ).Image.Size );
+
+		// cancelling the dialog keeps the open AVI and its masks
+		Click( "menuAddMask" );
+		Answer( f => f.Close() );
+		Click( "menuOpenAvi" );
+		Assert.Equal( 1, Regions.Single().Count );
 	}
 
 	[Fact]
@@ -185,10 +191,19 @@ public class JobTests : Driver {
 		Click( "menuChangeSizeDown" );
 		Assert.Equal( new Rectangle( 24, 34, 16, 16 ), mask.Rectangle );
 
+		// a shape with a pixel on the right edge of all masks, over the dark frame number
+		Click( "menuAddMask" );
+		Regions[0][1].Location = new Point( 66, 3 );
+		Regions[0][1].Width = 5;
+		Regions[0][1].Height = 5;
+		Regions[0][1].Mask = new byte[5, 5];
+		Regions[0][1].Mask[4, 2] = 1;
+
 		// the edited shape marks the block's edges only: its middle stays
 		AviReader reader = Generate();
 		using ( Bitmap frame = reader.Export( 0 ) ) {
 			Assert.Equal( 230, frame.GetPixel( 31, 41 ).R );
+			Assert.InRange( frame.GetPixel( 70, 5 ).B, BACK.B - 8, BACK.B + 8 );
 		}
 		reader.Close();
 
@@ -213,10 +228,18 @@ public class JobTests : Driver {
 	public void J9_OutputAviHasEveryFrameWithTheMaskedBlockFilled() {
 		Open();
 		AddMaskOverBlock();
+		// a mask that reaches past the picture's corner
+		Click( "menuAddMask" );
+		Regions[0][1].Location = new Point( 60, 50 );
 		string title = null;
-		Get<System.ComponentModel.BackgroundWorker>( "bgWork" ).ProgressChanged += ( s, e ) => title = title ?? _form.Text;
+		bool open_enabled = true;
+		Get<System.ComponentModel.BackgroundWorker>( "bgWork" ).ProgressChanged += ( s, e ) => {
+			title = title ?? _form.Text;
+			open_enabled = Get<ToolStripMenuItem>( "menuOpen" ).Enabled;
+		};
 		AviReader reader = Generate();
 		Assert.Contains( "進捗", title );
+		Assert.False( open_enabled );
 		Assert.Equal( "RMCaption", _form.Text );
 		Assert.Equal( 20, reader.CountFrames );
 		for ( int i = 0; i < reader.CountFrames; i++ ) {
@@ -228,9 +251,30 @@ public class JobTests : Driver {
 						Assert.InRange( frame.GetPixel( x, y ).G, BACK.G - 8, BACK.G + 8 );
 					}
 				}
+				Assert.Equal( BACK.ToArgb(), frame.GetPixel( 77, 59 ).ToArgb() );
 			}
 		}
 		reader.Close();
+
+		// the found edges grow by one pixel, not on to the corner
+		using ( Bitmap dot = new Bitmap( 9, 9 ) ) {
+			dot.SetPixel( 4, 4, Color.White );
+			object[] args = { new Rectangle( 0, 0, 9, 9 ), dot, null, 0.2 };
+			Call( "CreateFilter", args );
+			byte[,] mask = (byte[,])args[2];
+			Assert.Equal( 1, mask[5, 5] );
+			Assert.Equal( 0, mask[7, 7] );
+		}
+	}
+
+	[Fact]
+	public void J9_OutputThatFailsSaysSo() {
+		Start();
+		string shown = null;
+		Answer( FileName( Path.Combine( DIR, "out.avi" ) ), f => { shown = Shown( f ); Ok( f ); } );
+		Click( "menuGenerate" );
+		Pump( () => shown != null );
+		Assert.Contains( "出力に失敗しました", shown );
 	}
 
 	[Fact]
@@ -273,6 +317,33 @@ public class JobTests : Driver {
 		Assert.Equal( _avi, Get<string>( "_avi_name" ) );
 		Assert.Equal( 19, Get<TrackBar>( "trackBar1" ).Maximum );
 		Assert.Equal( Color.Red.ToArgb(), Pixel( 5, 7 ).ToArgb() );
+
+		File.Move( _avi, _avi + ".moved" );
+		string shown = null;
+		Answer( FileName( project ), f => { shown = Shown( f ); Ok( f ); } );
+		Click( "menuOpen" );
+		Assert.Contains( "有効なaviファイルではありません", shown );
+		Assert.Null( Get<AviReader>( "_reader" ) );
+		Assert.Equal( 2, Regions.Count );
+
+		string other = Path.Combine( DIR, "other.rmc" );
+		using ( FileStream fs = File.Create( other ) ) {
+			new BinaryFormatter().Serialize( fs, new NoProject() );
+		}
+		Answer( FileName( other ) );
+		Assert.NotNull( Record.Exception( () => Click( "menuOpen" ) ) );
+		Assert.False( NoProject.Made );
+		Assert.Equal( 2, Regions.Count );
+	}
+
+	[Serializable]
+	class NoProject {
+		public static bool Made = false;
+
+		[System.Runtime.Serialization.OnDeserializing]
+		void Making( System.Runtime.Serialization.StreamingContext context ) {
+			Made = true;
+		}
 	}
 
 	[Fact]
