@@ -149,7 +149,7 @@ namespace Mirebex.RMCaption {
 					}
 				}
 				{
-					double multiplier = 1.0 / (double)(end - start + 1);
+					double multiplier = 1.0 / (end - start + 1);
 					// mask内の各画素について、やってみるよ
 					for ( int j = 0; j < height; j++ ) {
 						for ( int i = 0; i < width; i++ ) {
@@ -222,7 +222,7 @@ namespace Mirebex.RMCaption {
 			}
 			// 各画素について、評価。
 			System.Drawing.Imaging.BitmapData data = frame.LockBits( new Rectangle( 0, 0, frame.Width, frame.Height ), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb );
-			byte* p = (byte*)(void*)data.Scan0;
+			byte* p = (byte*)data.Scan0;
 			int offset = data.Stride;
 			int height2 = frame.Height;
 			for ( int y = 0; y < height; y++ ) {
@@ -263,7 +263,7 @@ namespace Mirebex.RMCaption {
 			int x = rcArea.X;
 			int y = rcArea.Y;
 			System.Drawing.Imaging.BitmapData data = frame.LockBits( new Rectangle( 0, 0, frame.Width, frame.Height ), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb );
-			byte* p = (byte*)(void*)data.Scan0;
+			byte* p = (byte*)data.Scan0;
 			int offset = data.Stride;
 			for ( int j = 0; j < height; j++ ) {
 				int index = offset * (frame_height - (j + y) - 1) + 3 * (x - 1);
@@ -306,7 +306,7 @@ namespace Mirebex.RMCaption {
 
 			// 最終画像の構成
 			data = frame.LockBits( new Rectangle( 0, 0, frame.Width, frame.Height ), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb );
-			p = (byte*)(void*)data.Scan0;
+			p = (byte*)data.Scan0;
 			offset = data.Stride;
 			for ( int j = 0; j < height; j++ ) {
 				int index = offset * (frame_height - (j + y) - 1) + 3 * (x - 1);
@@ -562,14 +562,14 @@ namespace Mirebex.RMCaption {
 					origin_x = (pictureBox1.Image.Width - pictureBox1.Width) / 2.0f;
 					origin_y = (pictureBox1.Image.Height - pictureBox1.Height) / 2.0f;
 				} else if ( pictureBox1.SizeMode == PictureBoxSizeMode.Zoom ) {
-					float ratio_image = (float)pictureBox1.Image.Width / (float)pictureBox1.Image.Height;
-					float ratio_box = (float)pictureBox1.Width / (float)pictureBox1.Height;
+					float ratio_image = (float)pictureBox1.Image.Width / pictureBox1.Image.Height;
+					float ratio_box = (float)pictureBox1.Width / pictureBox1.Height;
 					if ( ratio_box > ratio_image ) {
-						scale = (float)pictureBox1.Height / (float)pictureBox1.Image.Height;
+						scale = (float)pictureBox1.Height / pictureBox1.Image.Height;
 						origin_x = ((pictureBox1.Image.Width * scale - pictureBox1.Width) / 2.0f) / scale;
 						origin_y = 0.0f;
 					} else {
-						scale = (float)pictureBox1.Width / (float)pictureBox1.Image.Width;
+						scale = (float)pictureBox1.Width / pictureBox1.Image.Width;
 						origin_x = 0.0f;
 						origin_y = ((pictureBox1.Image.Height * scale - pictureBox1.Height) / 2.0f) / scale;
 					}
@@ -630,7 +630,7 @@ namespace Mirebex.RMCaption {
 			get {
 				float now = this.Now;
 				// screen_half == now * px_per_sec + start_to_draw
-				return now - (float)(panel1.Width / 2) / (float)PixelPerSec;
+				return now - panel1.Width / 2 / (float)PixelPerSec;
 			}
 		}
 
@@ -648,7 +648,7 @@ namespace Mirebex.RMCaption {
 						brush = new SolidBrush( Color.FromArgb( 240, 240, 240 ) );
 					}
 					e.Graphics.FillRectangle( brush, new Rectangle( left, 21, right - left, 20 ) );
-					using ( Pen pen = new Pen( Brushes.DarkBlue, 2 / 1 ) ) {
+					using ( Pen pen = new Pen( Brushes.DarkBlue, 2 ) ) {
 						e.Graphics.DrawRectangle( pen, new Rectangle( left, 20, right - left, 18 ) );
 					}
 					brush.Dispose();
@@ -740,7 +740,7 @@ namespace Mirebex.RMCaption {
 		private void timer1_Tick( object sender, EventArgs e ) {
 			DateTime now = DateTime.Now;
 			TimeSpan subspan = now.Subtract( _started );
-			float now2 = (float)(subspan.TotalSeconds);
+			float now2 = (float)subspan.TotalSeconds;
 			int new_value = (int)(now2 * this.Fps);
 			if ( trackBar1.Minimum <= new_value && new_value <= trackBar1.Maximum ) {
 				trackBar1.Value = new_value;
@@ -1018,7 +1018,7 @@ namespace Mirebex.RMCaption {
 				writer.AddFrame( frame );
 				tmp.Dispose();
 
-				_current_progress = (int)((double)i / (double)(trackBar1.Maximum - trackBar1.Minimum) * (double)100.0);
+				_current_progress = (int)((double)i / (trackBar1.Maximum - trackBar1.Minimum) * 100.0);
 				bgWork.ReportProgress( _current_progress );
 			}
 			if ( _cancel_cue ) {
