@@ -103,7 +103,6 @@ namespace Mirebex.RMCaption {
 				CreateFilterCore( bmp, out mask_begin, threshold );
 			}
 			frame.Dispose();
-			frame = null;
 			frame = _reader.Export( start + (int)((end - start) * 0.6667) );
 			byte[,] mask_end;
 			using ( Bitmap bmp = new Bitmap( width, height ) ) {
@@ -224,7 +223,6 @@ namespace Mirebex.RMCaption {
 			System.Drawing.Imaging.BitmapData data = frame.LockBits( new Rectangle( 0, 0, frame.Width, frame.Height ), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb );
 			byte* p = (byte*)data.Scan0;
 			int offset = data.Stride;
-			int height2 = frame.Height;
 			for ( int y = 0; y < height; y++ ) {
 				int index = offset * y - 3;
 				for ( int x = 0; x < width; x++ ) {
@@ -239,13 +237,12 @@ namespace Mirebex.RMCaption {
 			frame.UnlockBits( data );
 			
 			// 評価値の勾配の大きさを計算、閾値以上なら、そこは属性画素です
-			double lapla_thr = threshold;
 			for ( int i = 1; i < width - 1; i++ ) {
 				for ( int j = 1; j < height - 1; j++ ) {
 					double difx = Math.Abs( evals[i, j] - evals[i + 1, j] );
 					double dify = Math.Abs( evals[i, j] - evals[i, j + 1] );
 					double strength = Math.Sqrt( difx * difx + dify * dify );
-					if ( strength >= lapla_thr ) {
+					if ( strength >= threshold ) {
 						mask[i, j] = 1;
 					}
 				}
@@ -472,10 +469,6 @@ namespace Mirebex.RMCaption {
 		private void pictureBox1_Paint( object sender, PaintEventArgs e ) {
 			// 現在時刻で描画されている領域を描く
 			float now = this.Now;
-			float scale;
-			float origin_x;
-			float origin_y;
-			GetScaleAndOrigin( out origin_x, out origin_y, out scale );
 			HatchBrush brush1 = new HatchBrush( HatchStyle.Percent50, Color.White, Color.Transparent );
 			HatchBrush brush2 = new HatchBrush( HatchStyle.Percent50, Color.Black, Color.Transparent );
 			using ( Pen pen1 = new Pen( brush1, HANDLE_WIDTH ) ) {
@@ -506,53 +499,37 @@ namespace Mirebex.RMCaption {
 		}
 
 		private Rectangle CRectFromIRect( Rectangle iRect ) {
-			Point pt = iRect.Location;
-			Size sz = iRect.Size;
-			int left = pt.X;
-			int top = pt.Y;
 			float scale;
 			float origin_x;
 			float origin_y;
 			GetScaleAndOrigin( out origin_x, out origin_y, out scale );
-			int width = sz.Width;
-			int height = sz.Height;
-			Point np1 = new Point( left, top );
-			Point np2 = new Point( left + width, top + height );
-			int x = (int)((np1.X - origin_x) * scale);
-			int y = (int)((np1.Y - origin_y) * scale);
+			int x = (int)((iRect.Left - origin_x) * scale);
+			int y = (int)((iRect.Top - origin_y) * scale);
 			Point cNP1 = new Point( x, y );
-			x = (int)((np2.X - origin_x) * scale);
-			y = (int)((np2.Y - origin_y) * scale);
+			x = (int)((iRect.Right - origin_x) * scale);
+			y = (int)((iRect.Bottom - origin_y) * scale);
 			Point cNP2 = new Point( x, y );
 			return new Rectangle( cNP1, new Size( cNP2.X - cNP1.X, cNP2.Y - cNP1.Y ) );
 		}
 
 		private Point ICoordFromC( Point cCoord ) {
-			int left = cCoord.X;
-			int bottom = cCoord.Y;
 			float scale;
 			float origin_x;
 			float origin_y;
 			GetScaleAndOrigin( out origin_x, out origin_y, out scale );
-			int x = (int)(left / scale + origin_x);
-			int y = (int)(bottom / scale + origin_y);
-			int iWidth = x;
-			int iHeight = y;
-			return new Point( iWidth, iHeight );
+			int x = (int)(cCoord.X / scale + origin_x);
+			int y = (int)(cCoord.Y / scale + origin_y);
+			return new Point( x, y );
 		}
 
 		private Point CCoordFromI( Point iCoord ) {
-			int left = iCoord.X;
-			int top = iCoord.Y;
 			float scale;
 			float origin_x;
 			float origin_y;
-			GetScaleAndOrigin(out origin_x, out origin_y, out scale );
-			Point np1 = new Point( left, top );
-			int x = (int)((np1.X - origin_x) * scale);
-			int y = (int)((np1.Y - origin_y) * scale);
-			Point cNP1 = new Point( x, y );
-			return new Point( cNP1.X, cNP1.Y );
+			GetScaleAndOrigin( out origin_x, out origin_y, out scale );
+			int x = (int)((iCoord.X - origin_x) * scale);
+			int y = (int)((iCoord.Y - origin_y) * scale);
+			return new Point( x, y );
 		}
 
 		private void GetScaleAndOrigin( out float origin_x, out float origin_y, out float scale ) {
@@ -816,10 +793,6 @@ namespace Mirebex.RMCaption {
 			}
 
 			// どこにマウスが降りたか検知
-			float scale;
-			float origin_x;
-			float origin_y;
-			GetScaleAndOrigin( out origin_x, out origin_y, out scale );
 			for ( int i = 0; i < _regions[_editing_index].Count; i++ ) {
 				Rectangle rect = CRectFromIRect( _regions[_editing_index][i].Rectangle );
 				if ( rect.X - HANDLE_WIDTH <= e.X && e.X <= rect.X + rect.Width + HANDLE_WIDTH ) {
@@ -854,10 +827,6 @@ namespace Mirebex.RMCaption {
 				return;
 			}
 
-			float scale;
-			float origin_x;
-			float origin_y;
-			GetScaleAndOrigin( out origin_x, out origin_y, out scale );
 			if ( _editing_index_item >= 0 ) {
 				// 移動
 				int dx = e.X - _initial_location.X;
@@ -954,7 +923,6 @@ namespace Mirebex.RMCaption {
 					int x_max = Int32.MinValue;
 					int y_max = Int32.MinValue;
 					for ( int j = 0; j < _regions[working_index].Count; j++ ) {
-						double threshold = _regions[working_index][j].Threshold;
 						x_min = Math.Min( x_min, _regions[working_index][j].Left );
 						x_max = Math.Max( x_max, _regions[working_index][j].Left + _regions[working_index][j].Width );
 						y_min = Math.Min( y_min, _regions[working_index][j].Top );
@@ -972,7 +940,6 @@ namespace Mirebex.RMCaption {
 							Bitmap img = _reader.Export( (int)(time2 * Fps) );
 							CreateFilter( rect, img, ref mask_begin, _regions[working_index][j].Threshold );
 							img.Dispose();
-							img = null;
 							byte[,] mask_end = new byte[rect.Width, rect.Height];
 							time2 = _regions[working_index].Begin + (_regions[working_index].End - _regions[working_index].Begin) * 0.6667f;
 							img = _reader.Export( (int)(time2 * Fps) );
@@ -1041,7 +1008,7 @@ namespace Mirebex.RMCaption {
 				dlg.Filter = this.RMC_FILTER;
 				if ( dlg.ShowDialog() == DialogResult.OK ) {
 					_file_path = dlg.FileName;
-					SaveContaints tmp = new SaveContaints();
+					SaveContaints tmp;
 					BinaryFormatter serializer = new BinaryFormatter();
 					serializer.Binder = new SaveContaintsBinder();
 					using ( FileStream fs = new FileStream( _file_path, FileMode.Open ) ) {
@@ -1116,7 +1083,6 @@ namespace Mirebex.RMCaption {
 			using ( FileStream fs = new FileStream( file, FileMode.Create ) ) {
 				serializer.Serialize( fs, tmp );
 			}
-			tmp = null;
 			UpdateWindowTitle();
 		}
 
