@@ -126,7 +126,7 @@ namespace Mirebex.RMCaption {
 			double[,] diff;
 			{
 				diff = new double[width, height];
-				int[,] buf = new int[width, height];
+				int[,] brightness = new int[width, height];
 				for ( int i = 0; i < width; i++ ) {
 					for ( int j = 0; j < height; j++ ) {
 						diff[i, j] = 0;
@@ -141,9 +141,9 @@ namespace Mirebex.RMCaption {
 						int index = (hei - j - 1) * stride + 3 * (x - 1);
 						for ( int i = x; i < x + width; i++ ) {
 							index += 3;
-							int prev = buf[i - x, j - y];
-							buf[i - x, j - y] = (buff[index] + buff[index + 1] + buff[index + 2]);
-							diff[i - x, j - y] += Math.Abs( buf[i - x, j - y] - prev );
+							int prev = brightness[i - x, j - y];
+							brightness[i - x, j - y] = buff[index] + buff[index + 1] + buff[index + 2];
+							diff[i - x, j - y] += Math.Abs( brightness[i - x, j - y] - prev );
 						}
 					}
 				}
@@ -253,7 +253,7 @@ namespace Mirebex.RMCaption {
 			int width = rcArea.Width;
 			int height = rcArea.Height;
 			int frame_height = frame.Height;
-			double[,] ret = new double[width, height];
+			double[,] ret_r = new double[width, height];
 			double[,] ret_g = new double[width, height];
 			double[,] ret_b = new double[width, height];
 
@@ -269,11 +269,11 @@ namespace Mirebex.RMCaption {
 					if ( mask[i, j] == 0 ) {
 						ret_b[i, j] = p[index + 0];
 						ret_g[i, j] = p[index + 1];
-						ret[i, j] = p[index + 2];
+						ret_r[i, j] = p[index + 2];
 					} else {
 						ret_b[i, j] = 0.0;
 						ret_g[i, j] = 0.0;
-						ret[i, j] = 0.0;
+						ret_r[i, j] = 0.0;
 					}
 				}
 			}
@@ -285,9 +285,9 @@ namespace Mirebex.RMCaption {
 					for ( int j = 1; j < height - 1; j++ ) {
 						if ( mask[i, j] == 1 ) {
 							// ポアソン方程式を解く。離散型ラプラシアンにはこの反復法が有効かと
-							double incre = (ret[i - 1, j] + ret[i + 1, j] + ret[i, j - 1] + ret[i, j + 1] - ret[i, j] * 4.0) / 4.0;
+							double incre = (ret_r[i - 1, j] + ret_r[i + 1, j] + ret_r[i, j - 1] + ret_r[i, j + 1] - ret_r[i, j] * 4.0) / 4.0;
 							increment += Math.Abs( incre );
-							ret[i, j] += incre;
+							ret_r[i, j] += incre;
 
 							incre = (ret_g[i - 1, j] + ret_g[i + 1, j] + ret_g[i, j - 1] + ret_g[i, j + 1] - ret_g[i, j] * 4.0) / 4.0;
 							increment += Math.Abs( incre );
@@ -312,7 +312,7 @@ namespace Mirebex.RMCaption {
 					if ( mask[i, j] == 1 ) {
 						p[index + 0] = (byte)ret_b[i, j];
 						p[index + 1] = (byte)ret_g[i, j];
-						p[index + 2] = (byte)ret[i, j];
+						p[index + 2] = (byte)ret_r[i, j];
 					}
 				}
 			}
@@ -717,8 +717,8 @@ namespace Mirebex.RMCaption {
 		private void timer1_Tick( object sender, EventArgs e ) {
 			DateTime now = DateTime.Now;
 			TimeSpan subspan = now.Subtract( _started );
-			float now2 = (float)subspan.TotalSeconds;
-			int new_value = (int)(now2 * this.Fps);
+			float elapsed = (float)subspan.TotalSeconds;
+			int new_value = (int)(elapsed * this.Fps);
 			if ( trackBar1.Minimum <= new_value && new_value <= trackBar1.Maximum ) {
 				trackBar1.Value = new_value;
 				this.Invalidate();
@@ -755,12 +755,12 @@ namespace Mirebex.RMCaption {
 			this._listing_region = GetIndex( this.Now );
 			this.listView1.Items.Clear();
 			if ( _listing_region >= 0 ) {
-				int ssr = 0;
+				int count = 0;
 				for ( int i = 0; i < _regions[_listing_region].Count; i++ ) {
 					listView1.Items.Add( _regions[_listing_region][i].ToString() );
-					ssr++;
+					count++;
 				}
-				if ( ssr == 1 ) {
+				if ( count == 1 ) {
 					_selected_index = 0;
 				}
 			}
@@ -961,12 +961,12 @@ namespace Mirebex.RMCaption {
 								}
 							}
 						}
-						int d = filter_area.X - rect.X;
+						int dx = filter_area.X - rect.X;
 						int dy = filter_area.Y - rect.Y;
 						for ( int k = 0; k < rect.Width; k++ ) {
 							for ( int l = 0; l < rect.Height; l++ ) {
 								if ( this_mask[k, l] == 1 && Rectangle.Inflate( filter_area, -1, -1 ).Contains( rect.X + k, rect.Y + l ) ) {
-									mask_sum[k - d, l - dy] = 1;
+									mask_sum[k - dx, l - dy] = 1;
 								}
 							}
 						}
@@ -1286,18 +1286,18 @@ namespace Mirebex.RMCaption {
 
 		private void menuEditMask_Click( object sender, EventArgs e ) {
 			if ( _listing_region >= 0 && _selected_index >= 0 ) {
-				bool procceed = true;
+				bool proceed = true;
 				if ( _env_config.ShowMaskEditDialog ) {
 					using ( MsgBoxWithCheck dlg = new MsgBoxWithCheck( "マスク形状を編集すると、マスクの位置・サイズ変更ができなくなります。続けますか？", "確認" ) ) {
 						if ( dlg.ShowDialog() != DialogResult.OK ) {
-							procceed = false;
+							proceed = false;
 						}
 						if ( dlg.Remember ) {
 							_env_config.ShowMaskEditDialog = false;
 						}
 					}
 				}
-				if ( procceed ) {
+				if ( proceed ) {
 					Rectangle rect = _regions[_listing_region][_selected_index].Rectangle;
 					using ( Bitmap original = new Bitmap( rect.Width, rect.Height ) ) {
 						using ( Graphics g = Graphics.FromImage( original ) ) {
