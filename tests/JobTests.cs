@@ -11,7 +11,7 @@ using Xunit;
 
 public class JobTests : Driver {
 	[Fact]
-	public void J1_MainOpensTheWindowAndReadsTheSettings() {
+	public void MainOpensTheWindowAndReadsTheSettings() {
 		using ( FileStream fs = File.Create( CONFIG ) ) {
 			new BinaryFormatter().Serialize( fs, new EnvConfig { DefaultScale = 7 } );
 		}
@@ -31,7 +31,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J2_OpenAviShowsTheFirstFrameOverTheWholeLength() {
+	public void OpenAviShowsTheFirstFrameOverTheWholeLength() {
 		Open();
 		Assert.Equal( 19, Get<TrackBar>( "trackBar1" ).Maximum );
 		Assert.Equal( 10u, Get<uint>( "_avi_rate" ) / Get<uint>( "_avi_scale" ) );
@@ -55,7 +55,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J2_FileThatIsNoAviGivesTheMessage() {
+	public void FileThatIsNoAviGivesTheMessage() {
 		Start();
 		string text = Path.Combine( DIR, "text.avi" );
 		File.WriteAllText( text, "RIFF, but no video" );
@@ -67,7 +67,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J3_ButtonsMenusAndPlaybackMoveThroughTheVideo() {
+	public void ButtonsMenusAndPlaybackMoveThroughTheVideo() {
 		Open();
 		TrackBar bar = Get<TrackBar>( "trackBar1" );
 		Raise( Get<Button>( "btnNext" ), "MouseDown", Mouse( MouseButtons.Left, 1, 1 ) );
@@ -93,7 +93,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J4_AddedMaskIsListedAndDrawnAtTheLastPlace() {
+	public void AddedMaskIsListedAndDrawnAtTheLastPlace() {
 		Open();
 		Click( "menuAddMask" );
 		Assert.Equal( new Rectangle( 0, 0, 100, 30 ), Regions[0][0].Rectangle );
@@ -112,7 +112,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J5_MaskSelectedInTheListOrDraggedInThePictureIsEditedInTheGrid() {
+	public void MaskSelectedInTheListOrDraggedInThePictureIsEditedInTheGrid() {
 		Open();
 		Click( "menuAddMask" );
 		Click( "menuAddMask" );
@@ -140,7 +140,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J6_SelectedMaskIsMovedResizedAndDeleted() {
+	public void SelectedMaskIsMovedResizedAndDeleted() {
 		Open();
 		Click( "menuAddMask" );
 		foreach ( string name in new[] { "MoveMaskRight", "MoveMaskRight", "MoveMaskLeft", "MoveMaskDown", "MoveMaskDown", "MoveMaskUp",
@@ -157,7 +157,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J7_SplitRegionsAreSortedAndKeepTheirOwnMasks() {
+	public void SplitRegionsAreSortedAndKeepTheirOwnMasks() {
 		Open();
 		TrackBar bar = Get<TrackBar>( "trackBar1" );
 		bar.Value = 12;
@@ -176,7 +176,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J8_EditedMaskShapeIsKeptAfterOkAndUsedForTheOutput() {
+	public void EditedMaskShapeIsKeptAfterOkAndUsedForTheOutput() {
 		Open();
 		CRectangle mask = AddMaskOverBlock();
 		Answer( Ok, f => Paint( f, MouseButtons.Left, 0, 0, true ) );
@@ -225,7 +225,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J9_OutputAviHasEveryFrameWithTheMaskedBlockFilled() {
+	public void OutputAviHasEveryFrameWithTheMaskedBlockFilled() {
 		Open();
 		AddMaskOverBlock();
 		// a mask that reaches past the picture's corner
@@ -268,7 +268,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J9_OutputThatFailsSaysSo() {
+	public void OutputThatFailsSaysSo() {
 		Start();
 		string shown = null;
 		Answer( FileName( Path.Combine( DIR, "out.avi" ) ), f => { shown = Shown( f ); Ok( f ); } );
@@ -278,7 +278,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J9_OutputStoppedMidwayIsAShorterAvi() {
+	public void OutputStoppedMidwayIsAShorterAvi() {
 		WriteAvi( _avi, 78, 60, 200 );
 		Open();
 		Get<System.ComponentModel.BackgroundWorker>( "bgWork" ).ProgressChanged += ( s, e ) => Click( "menuStop" );
@@ -288,7 +288,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J10_SavedProjectComesBackWithRegionsMasksAndAvi() {
+	public void SavedProjectComesBackWithRegionsMasksAndAvi() {
 		Open();
 		Click( "menuAddMask" );
 		Regions[0][0].Mask = new byte[100, 30];
@@ -347,7 +347,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J11_PictureIsFittedToTheWindowOrAtItsOwnSize() {
+	public void PictureIsFittedToTheWindowOrAtItsOwnSize() {
 		Open();
 		PictureBox picture = Get<PictureBox>( "pictureBox1" );
 		Rectangle whole = new Rectangle( 0, 0, 78, 60 );
@@ -359,7 +359,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J12_VersionAndAviInformationBoxes() {
+	public void VersionAndAviInformationBoxes() {
 		Start();
 		string shown = null;
 		Answer( f => { shown = Shown( f ); Ok( f ); } );
@@ -375,7 +375,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J13_ConfirmBoxScaleAndColourAreKeptForTheNextRun() {
+	public void ConfirmBoxScaleAndColourAreKeptForTheNextRun() {
 		Open();
 		Click( "menuAddMask" );
 		Answer( f => { f.Controls.OfType<CheckBox>().Single().Checked = true; Ok( f ); }, f => {
@@ -396,7 +396,7 @@ public class JobTests : Driver {
 	}
 
 	[Fact]
-	public void J14_ExitClosesTheWindowAndTheAvi() {
+	public void ExitClosesTheWindowAndTheAvi() {
 		Open();
 		Click( "menuExit" );
 		Assert.True( _form.IsDisposed );
